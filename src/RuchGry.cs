@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolls down at 3 units per second and jumps up 61 units on touching "zderz", so tiles of that
+/// height loop.
+/// </summary>
+public class RuchGry : MonoBehaviour {
+
+	private Vector3 pos1;
+	
+	public GameObject back;
+	
+	void Start () {
+		
+		pos1 = transform.position;
+		
+	}
+
+	void Update () {
+		
+		pos1.y -= 3.0f * Time.deltaTime;
+		
+		transform.position = pos1;
+		
+	}
+	
+	void OnTriggerEnter2D(Collider2D col){
+		
+		if(col.gameObject.tag == "zderz"){
+		
+			pos1.y += 61.0f;
+		
+			Debug.Log("1");
+		}
+		
+	}
+	
+}

@@ -1,0 +1,170 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Player ship, steered by horizontal mouse motion and limited to plus or minus boundX; it also
+/// keeps health and the loss state.
+/// </summary>
+public class ShipMove : MonoBehaviour {
+
+	public float boundX;
+	
+	private Vector3 pos;
+	
+	public GameObject shot;
+	
+	public GameObject explosionPrefab;
+	
+	private Vector3 posS;
+	
+	private Vector3 posS1;
+	
+	public AudioSource strzal;
+	
+	public AudioClip ostrzal;
+	
+	public Text healt;
+	
+	public GameObject enemy;
+	
+	public Text scoreText;
+	
+	public int score;
+	
+	private int healtt = 100;
+	
+	public GameObject aste;
+	
+	public bool stop;
+	
+	GameObject[] ene;
+	
+	GameObject apteczka;
+	
+	public bool los;
+	
+	public bool won;
+
+	void Start () {
+		pos = transform.position;
+		
+		Cursor.visible = false;
+		Cursor.lockState = CursorLockMode.Locked;
+		
+		// Four starting enemies, after which the count stays level because every removed enemy is
+		// replaced.
+		Instantiate(enemy);
+		Instantiate(enemy);
+		Instantiate(enemy);
+		Instantiate(enemy);
+		
+		stop = true;
+	}
+	
+	void Shot(){
+		
+		if(Input.GetMouseButtonDown(0)){
+			strzal.PlayOneShot(ostrzal);
+			Instantiate(shot, posS, transform.rotation);
+		}
+		
+		if(Input.GetMouseButtonDown(1)){
+			strzal.PlayOneShot(ostrzal);
+			Instantiate(shot, posS1, transform.rotation);
+		}
+		
+	}
+	
+	void ShowCursor(){
+		if(Input.GetKeyDown(KeyCode.Q)){
+			Cursor.visible = true;
+			Cursor.lockState = CursorLockMode.None;
+		}
+	}
+
+	void Update () {
+		
+		ene = GameObject.FindGameObjectsWithTag("Enemy");
+		
+		// Left and right guns sit 0.6 units to either side of the ship's centre.
+		posS = new Vector3(transform.position.x-0.6f,transform.position.y,transform.position.z);
+		posS1 = new Vector3(transform.position.x+0.6f,transform.position.y,transform.position.z);
+		
+		Shot();
+		
+		ShowCursor();
+		
+		Transform curr = GetComponent<Transform>();
+
+        float ruch = Input.GetAxis("Mouse X");
+
+
+        // Mouse delta is scaled by 7 and by frame time, and then clamped to the bounds.
+        curr.position += Vector3.right * ruch * Time.deltaTime * 7;
+
+        float poss = curr.position.x;
+		
+        poss = Mathf.Clamp(poss, -boundX, boundX);
+
+        curr.position = new Vector3(poss, transform.position.y, transform.position.z);
+	
+		checkLost();
+		
+		apteczka = GameObject.FindGameObjectWithTag("apteczka");
+		
+	}
+
+	void checkLost(){
+		
+		// Health can go below zero, since each hit takes 5 and there is no lower limit.
+		if(healtt <= 0)
+		{
+			// Destroy takes effect at the end of the frame, so the explosion below still reads a
+			// valid position.
+			Destroy(gameObject);
+			
+			Instantiate(explosionPrefab,transform.position, transform.rotation);
+			
+			foreach(var e in ene)
+                {
+                     DestroyObject(e.gameObject);
+                }
+			Destroy(apteczka);
+			
+			// stop false halts the clock in GameCont, and los true sets off the loss screen there.
+			stop = false;
+			
+			los = true;
+			
+		}
+		
+	}
+	
+	void OnTriggerEnter2D(Collider2D col)
+	{
+		if(col.gameObject.tag == "yellow"){
+			healtt -= 5;
+			healt.text = healtt.ToString() + "%";
+			Destroy(col.gameObject);
+		}
+		if(col.gameObject.tag == "Ast"){
+			healtt -= 5;
+			healt.text = healtt.ToString() + "%";
+			Destroy(col.gameObject);
+			Instantiate(aste);
+		}
+		if(col.gameObject.tag == "Enemy"){
+			healtt -= 5;
+			healt.text = healtt.ToString() + "%";
+			Destroy(col.gameObject);
+			Instantiate(enemy);
+		}
+		if(col.gameObject.tag == "apteczka"){
+			// Each health kit adds 10 with no upper cap, so health can go past 100.
+			healtt += 10;
+			healt.text = healtt.ToString() + "%";
+		}
+	}
+	
+}
