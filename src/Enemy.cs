@@ -53,6 +53,10 @@ public class Enemy : MonoBehaviour {
 		}
 		
 		if(col.gameObject.tag == "blue" || col.gameObject.tag == "Player"){
+			// The ship replaces an enemy that rams it; one shot down is replaced here.
+			if(col.gameObject.tag == "blue"){
+				Instantiate(enemy);
+			}
 			// points grows before it is added, so a prefab value of 0 gives one point per kill.
 			points += 1;
 			GameCont.addScore(points);

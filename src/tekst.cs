@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only sets the starting text, whose target of 25 differs from the 100 kills needed in GameCont.
+/// Only sets the starting text, whose target of 100 is the kills needed in GameCont.
 /// </summary>
 public class tekst : MonoBehaviour {
 	
@@ -10,7 +10,7 @@ public class tekst : MonoBehaviour {
 
 	void Start () {
 		
-		scoreText.text = "0/25";
+		scoreText.text = "0/100";
 		
 	}
 	
