@@ -61,7 +61,7 @@ public static class Program {
 				for(int i = Engine.Frames(number); i > 0; i--) Engine.Frame();
 				return;
 			default:
-				Console.WriteLine("unknown line: " + line);
+				Console.WriteLine("nothing to do for: " + line);
 				return;
 		}
 		Engine.Frame();
