@@ -68,7 +68,7 @@ public static class Program {
 	}
 
 	static void Show () {
-		Console.WriteLine($"time {Engine.frames * 0.02:0.00} s, cursor {(Cursor.visible ? "shown" : "hidden")} {Cursor.lockState}");
+		Console.WriteLine($"time {Engine.frames * Time.deltaTime:0.00} s, cursor {(Cursor.visible ? "shown" : "hidden")} {Cursor.lockState}");
 		foreach(var o in Engine.objects.Where(o => o.activeSelf)){
 			Console.WriteLine($"  {o.tag} {o.transform.position}" + string.Concat(o.components.OfType<Text>().Select(t => $" \"{t.text}\"")));
 		}
