@@ -74,9 +74,7 @@ namespace UnityEngine {
 
 		internal GameObject Copy (Vector3 position, Quaternion rotation) {
 			var copy = new GameObject(tag) { activeSelf = activeSelf };
-			copy.components.Clear();
-			foreach(var component in components) copy.Add(component.Copy());
-			copy.transform = copy.GetComponent<Transform>();
+			foreach(var component in components.Where(c => c != transform)) copy.Add(component.Copy());
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			return copy;
