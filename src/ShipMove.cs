@@ -100,8 +100,9 @@ public class ShipMove : MonoBehaviour {
         float ruch = Input.GetAxis("Mouse X");
 
 
-        // Mouse delta is scaled by 7 and by frame time, and then clamped to the bounds.
-        curr.position += Vector3.right * ruch * Time.deltaTime * 7;
+        // Mouse delta is already a distance per frame, so it takes a fixed scale (7 times a
+        // 0.02 s frame) and not frame time, and is then clamped to the bounds.
+        curr.position += Vector3.right * ruch * 0.02f * 7;
 
         float poss = curr.position.x;
 		
