@@ -32,7 +32,7 @@ public class ShipMove : MonoBehaviour {
 	
 	public int score;
 	
-	private int healtt = 100;
+	private int health = 100;
 	
 	public GameObject aste;
 	
@@ -119,7 +119,7 @@ public class ShipMove : MonoBehaviour {
 	void checkLost(){
 		
 		// Health can go below zero, since each hit takes 5 and there is no lower limit.
-		if(healtt <= 0)
+		if(health <= 0)
 		{
 			// Destroy takes effect at the end of the frame, so the explosion below still reads a
 			// valid position.
@@ -145,26 +145,26 @@ public class ShipMove : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		if(col.gameObject.tag == "yellow"){
-			healtt -= 5;
-			healt.text = healtt.ToString() + "%";
+			health -= 5;
+			healt.text = health.ToString() + "%";
 			Destroy(col.gameObject);
 		}
 		if(col.gameObject.tag == "Ast"){
-			healtt -= 5;
-			healt.text = healtt.ToString() + "%";
+			health -= 5;
+			healt.text = health.ToString() + "%";
 			Destroy(col.gameObject);
 			Instantiate(aste);
 		}
 		if(col.gameObject.tag == "Enemy"){
-			healtt -= 5;
-			healt.text = healtt.ToString() + "%";
+			health -= 5;
+			healt.text = health.ToString() + "%";
 			Destroy(col.gameObject);
 			Instantiate(enemy);
 		}
 		if(col.gameObject.tag == "apteczka"){
 			// Each health kit adds 10 with no upper cap, so health can go past 100.
-			healtt += 10;
-			healt.text = healtt.ToString() + "%";
+			health += 10;
+			healt.text = health.ToString() + "%";
 		}
 	}
 	
