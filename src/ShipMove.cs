@@ -95,20 +95,18 @@ public class ShipMove : MonoBehaviour {
 		
 		ShowCursor();
 		
-		Transform curr = GetComponent<Transform>();
-
         float ruch = Input.GetAxis("Mouse X");
 
 
         // Mouse delta is already a distance per frame, so it takes a fixed scale (7 times a
         // 0.02 s frame) and not frame time, and is then clamped to the bounds.
-        curr.position += Vector3.right * ruch * 0.02f * 7;
+        transform.position += Vector3.right * ruch * 0.02f * 7;
 
-        float poss = curr.position.x;
+        float x = transform.position.x;
 		
-        poss = Mathf.Clamp(poss, -boundX, boundX);
+        x = Mathf.Clamp(x, -boundX, boundX);
 
-        curr.position = new Vector3(poss, transform.position.y, transform.position.z);
+        transform.position = new Vector3(x, transform.position.y, transform.position.z);
 	
 		checkLost();
 		
