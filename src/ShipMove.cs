@@ -16,9 +16,9 @@ public class ShipMove : MonoBehaviour {
 	
 	public GameObject explosionPrefab;
 	
-	private Vector3 posS;
+	private Vector3 leftGun;
 	
-	private Vector3 posS1;
+	private Vector3 rightGun;
 	
 	public AudioSource strzal;
 	
@@ -66,12 +66,12 @@ public class ShipMove : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0)){
 			strzal.PlayOneShot(ostrzal);
-			Instantiate(shot, posS, transform.rotation);
+			Instantiate(shot, leftGun, transform.rotation);
 		}
 		
 		if(Input.GetMouseButtonDown(1)){
 			strzal.PlayOneShot(ostrzal);
-			Instantiate(shot, posS1, transform.rotation);
+			Instantiate(shot, rightGun, transform.rotation);
 		}
 		
 	}
@@ -88,8 +88,8 @@ public class ShipMove : MonoBehaviour {
 		ene = GameObject.FindGameObjectsWithTag("Enemy");
 		
 		// Left and right guns sit 0.6 units to either side of the ship's centre.
-		posS = new Vector3(transform.position.x-0.6f,transform.position.y,transform.position.z);
-		posS1 = new Vector3(transform.position.x+0.6f,transform.position.y,transform.position.z);
+		leftGun = new Vector3(transform.position.x-0.6f,transform.position.y,transform.position.z);
+		rightGun = new Vector3(transform.position.x+0.6f,transform.position.y,transform.position.z);
 		
 		Shot();
 		
