@@ -38,9 +38,9 @@ public class GameCont : MonoBehaviour {
 	
 	public GameObject gamec;
 	
-	GameObject aptek;
+	GameObject apteczka;
 	
-	GameObject[] ene;
+	GameObject[] enemies;
 	
 	void Start () {
 		
@@ -67,9 +67,9 @@ public class GameCont : MonoBehaviour {
 
 	void Update () {
 		
-		aptek = GameObject.FindGameObjectWithTag("apteczka");
+		apteczka = GameObject.FindGameObjectWithTag("apteczka");
 		
-		ene = GameObject.FindGameObjectsWithTag("Enemy");
+		enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		
 		// The clock runs only while both the ship and this controller are in play, so it freezes
 		// once the round ends.
@@ -93,11 +93,11 @@ public class GameCont : MonoBehaviour {
 			// Destroying the ship leaves playerShip as a destroyed reference, and the Update
 			// checks above still read it.
 			Destroy(gamec);
-			foreach(var d in ene)
+			foreach(var d in enemies)
                 {
                      DestroyObject(d.gameObject);
                 }
-			Destroy(aptek);
+			Destroy(apteczka);
 			stop = false;
 			endPanel.SetActive(true);
 			backdrop.SetActive(true);

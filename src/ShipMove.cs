@@ -38,7 +38,7 @@ public class ShipMove : MonoBehaviour {
 	
 	public bool stop;
 	
-	GameObject[] ene;
+	GameObject[] enemies;
 	
 	GameObject apteczka;
 	
@@ -85,7 +85,7 @@ public class ShipMove : MonoBehaviour {
 
 	void Update () {
 		
-		ene = GameObject.FindGameObjectsWithTag("Enemy");
+		enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		
 		// Left and right guns sit 0.6 units to either side of the ship's centre.
 		leftGun = new Vector3(transform.position.x-0.6f,transform.position.y,transform.position.z);
@@ -125,7 +125,7 @@ public class ShipMove : MonoBehaviour {
 			
 			Instantiate(explosionPrefab,transform.position, transform.rotation);
 			
-			foreach(var e in ene)
+			foreach(var e in enemies)
                 {
                      DestroyObject(e.gameObject);
                 }
