@@ -95,7 +95,7 @@ public class GameCont : MonoBehaviour {
 			Destroy(gamec);
 			foreach(var d in enemies)
                 {
-                     DestroyObject(d.gameObject);
+                     DestroyObject(d);
                 }
 			Destroy(apteczka);
 			stop = false;

@@ -127,7 +127,7 @@ public class ShipMove : MonoBehaviour {
 			
 			foreach(var e in enemies)
                 {
-                     DestroyObject(e.gameObject);
+                     DestroyObject(e);
                 }
 			Destroy(apteczka);
 			
