@@ -11,7 +11,7 @@ public class Enemy : MonoBehaviour {
 	
 	public int points;
 	
-	private GameCont GameCont;
+	private GameCont gameCont;
 	
 	public GameObject explosion;
 	
@@ -20,11 +20,11 @@ public class Enemy : MonoBehaviour {
 	void Start () {
 		GameObject gameControllerObject = GameObject.FindWithTag("Game");
 		if(gameControllerObject != null){
-			GameCont = gameControllerObject.GetComponent<GameCont>();
+			gameCont = gameControllerObject.GetComponent<GameCont>();
 		}
-		// Without the tagged "Game" object GameCont stays null, and the addScore call below then
+		// Without the tagged "Game" object gameCont stays null, and the addScore call below then
 		// throws.
-		if(GameCont == null){
+		if(gameCont == null){
 			Debug.Log("Bug");
 		}
 		
@@ -59,7 +59,7 @@ public class Enemy : MonoBehaviour {
 			}
 			// points grows before it is added, so a prefab value of 0 gives one point per kill.
 			points += 1;
-			GameCont.addScore(points);
+			gameCont.addScore(points);
 			Instantiate(explosion, transform.position, transform.rotation);
 			Destroy(gameObject);
 			
