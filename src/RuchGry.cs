@@ -6,21 +6,21 @@ using UnityEngine;
 /// </summary>
 public class RuchGry : MonoBehaviour {
 
-	private Vector3 pos1;
+	private Vector3 pos;
 	
 	public GameObject back;
 	
 	void Start () {
 		
-		pos1 = transform.position;
+		pos = transform.position;
 		
 	}
 
 	void Update () {
 		
-		pos1.y -= 3.0f * Time.deltaTime;
+		pos.y -= 3.0f * Time.deltaTime;
 		
-		transform.position = pos1;
+		transform.position = pos;
 		
 	}
 	
@@ -28,7 +28,7 @@ public class RuchGry : MonoBehaviour {
 		
 		if(col.gameObject.tag == "zderz"){
 		
-			pos1.y += 61.0f;
+			pos.y += 61.0f;
 		
 			Debug.Log("1");
 		}
